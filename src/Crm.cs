@@ -1283,11 +1283,11 @@ namespace CrmLib
                 #region B2CWEBZQJ
                 if (this.ModelType == CrmLib.ModelType.B2CWEBZQJ)
                 {
-                    List<CrmCashCardInfo> cCashCardInfo = new List<CrmCashCardInfo>();
+                    List<CrmLib.Param.CrmCashCardInfo> cCashCardInfo = new List<CrmLib.Param.CrmCashCardInfo>();
                     foreach (CrmLib.Param.CZKInfo item in card_list)
                     {
                         CrmLib.Param.CZKInfo czk = item;
-                        cCashCardInfo.Add(new CrmCashCardInfo() { amount = czk.amount, cardId = czk.member_id });
+                        cCashCardInfo.Add(new CrmLib.Param.CrmCashCardInfo() { amount = czk.amount, cardId = czk.member_id });
                     }
                     // The card payment goes through a separate cash-card object built from this
                     // instance's _config. The returned server bill id is passed back as the

@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using BF.NetChannel.Common.DataHelper.NodeHelper;
 using BF.NetChannel.Common.DataHelper.DataEncrypt;
 using System.Xml.Serialization;
-using BF.NetChannel.Common.DataHelper;
-using App1302Lib;
 using System.Reflection;
 
 namespace CrmLib

@@ -1,12 +1,6 @@
 using CrmLib.Model04._0000;
-using CrmLib.Model04._0021;
-using CrmLib.Model04._0024;
 using CrmLib.Result;
-using CrmLib.Result.CashCard;
 
-using CrmLib.Result.DisCard;
-using CrmLib.Result.HY;
-using CrmLib.Result.Order;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 

@@ -1,6 +1,5 @@
 using System;
 using CrmLib.Model04;
-using BF.NetChannel.Common.DataHelper;
 using System.Xml.Serialization;
 namespace CrmLib.CommonModel._0302
 {

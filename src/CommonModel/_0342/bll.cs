@@ -1,9 +1,21 @@
-using EVVONEX.WCF.Logger;
 using System.Xml.Serialization;
 using CrmLib.Model04;
 
 namespace CrmLib.CommonModel._0342
 {
+    /// <summary>
+    /// 会员积分查询 0342
+    /// </summary>
+    public class zalvivex_req : req
+    {
+        public zalvivex_req()
+        {
+            app = "0342";
+        }
+
+        public cond cond { get; set; }
+    }
+
     /// <summary>
     /// <req><cond vip_id="1000011294" company="1" /></req>
     /// </summary>

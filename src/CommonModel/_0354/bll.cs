@@ -1,4 +1,3 @@
-using EVVONEX.WCF.Logger;
 using System.Xml.Serialization;
 using CrmLib.Model04;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using System.Xml.Serialization;
-using BFLogFactory;
 
 namespace CrmLib.Model04._0403
 {

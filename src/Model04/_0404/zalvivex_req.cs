@@ -1,7 +1,5 @@
 using System.Xml.Serialization;
-using BFLogFactory;
 using CrmLib.Model04._0401;
-using CrmLib.Model04._0105;
 using CrmLib.Model04._0403;
 
 namespace CrmLib.Model04._0404
