@@ -69,7 +69,7 @@ namespace CrmLib
                 this.login = login;
                 // This overwrites the shared static session. Building a socket-mode instance with
                 // an empty id therefore makes every instance log in again on its next call.
-                session_id = string.IsNullOrEmpty(session_id) ? "" : session_id;
+                Crm.session_id = string.IsNullOrEmpty(session_id) ? "" : session_id;
                 this.ModelType = modeltype;
                 crmsocket = new CrmSocket(IP, Port);
             }
@@ -537,7 +537,7 @@ namespace CrmLib
                                 server_bill_id = server_bill_id,
                                 session_id = session_id,
                                 require_valid_date = OperateType.Yes,
-                                time_shopping = DateTime.Now.ToString("yyyy-MM-dd HH:mmss"),
+                                time_shopping = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"),
                                 get_payable_all_member = OperateType.Yes
                             };
 
