@@ -1256,6 +1256,7 @@ namespace CrmLib
             if (SuccFlag)
             {
                 result.msg = msg;
+                result.SuccFlag = SuccFlag;
                 return result;
             }
             else
@@ -1294,7 +1295,7 @@ namespace CrmLib
                     // result.
                     ICrmCashCard crmcash = CrmObj.GetCashCardCrmObj(_config);
                     int outserverbillid;
-                    crmcash.CrmCashCardPay(int.Parse(server_bill_id), null, out outserverbillid, out msg);
+                    crmcash.CrmCashCardPay(int.Parse(server_bill_id), cCashCardInfo, out outserverbillid, out msg);
                     return outserverbillid.ToString();
                 }
                 #endregion

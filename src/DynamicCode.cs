@@ -81,7 +81,7 @@ namespace CrmLib
                             // The proxy is compiled in memory and no file is written to disk.
                             cplist.GenerateInMemory = true;
                             cplist.ReferencedAssemblies.Add("System.dll");
-                            cplist.ReferencedAssemblies.Add("System.XML.dll");
+                            cplist.ReferencedAssemblies.Add("System.Xml.dll");
                             cplist.ReferencedAssemblies.Add("System.Web.Services.dll");
                             cplist.ReferencedAssemblies.Add("System.Data.dll");
 

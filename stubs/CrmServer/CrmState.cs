@@ -28,18 +28,22 @@ namespace CrmServer
     }
     public class Member
     {
-        public int id, flower;
-        public string code, name, type, mobile, email, activeCode, password, token;
+        public int id, cardId, flower, platType;
+        public string code, name, type, mobile, email, activeCode, cardPassword, password, token, nickName, platUserId;
         public decimal cent, centTotal, balance;
         public List<CouponAccount> coupons = new List<CouponAccount>();
     }
     public class VoucherStock { public string id, name, kind, begin, end; public decimal value, rate; public int stock; }
     public class VoucherCode { public string code, id, password = "", state = ""; public int vip, uses = 1; }
     public class Lottery { public string code, cjzt, zjdj, zjsj, ljsj, bj_zf = "N"; }
+    public class FullReduction { public decimal over, minus; }
+    public class PromRule { public string dept, article; public CrmLib.Result.CrmPromBillItemDesc rule; }
     public class CrmData
     {
         public StoreLogin login;
+        public string appKey;
         public decimal centPerYuan;
+        public FullReduction fullReduction;
         public GrantRule grant;
         public List<MemberType> memberTypes;
         public List<Member> members;
@@ -47,6 +51,7 @@ namespace CrmServer
         public List<VoucherCode> codes;
         public List<Lottery> lotteries;
         public Dictionary<string, string> goods;
+        public List<PromRule> promRules;
     }
 
     public class BillLine { public int inx, inxOld; public string subInx, shop, dept, code; public decimal quantity, amount, discount; public bool noCent; }
@@ -64,7 +69,7 @@ namespace CrmServer
         public decimal centGain, granted;
         public bool Return => type == "return";
     }
-    public class Freeze { public int id; public List<(CouponAccount account, decimal amount)> coupons; public List<VoucherCode> codes; public string status = "prepare"; }
+    public class Freeze { public int id; public Bill bill; public List<(CouponAccount account, decimal amount)> coupons; public List<VoucherCode> codes; public string status = "prepare"; }
     public class CardPayment { public int id; public List<(Member member, decimal amount)> cards; public string status = "confirm"; }
     public class GrantBill { public int id, count; public VoucherStock stock; public string status = "prepare"; public List<VoucherCode> codes = new List<VoucherCode>(); }
 
@@ -111,6 +116,8 @@ namespace CrmServer
         /// </summary>
         public static Member FindMember(string key) =>
             Data.members.FirstOrDefault(m => m.code == key || m.mobile == key || m.id.ToString() == key) ?? throw new CrmRefused("会员不存在:" + key);
+
+        public static Member FindCard(int cardId) => Data.members.FirstOrDefault(m => m.cardId == cardId) ?? throw new CrmRefused("卡不存在:" + cardId);
 
         public static MemberType TypeOf(string code) =>
             Data.memberTypes.FirstOrDefault(t => t.code == code) ?? throw new CrmRefused("会员类型不存在:" + code);
@@ -255,6 +262,12 @@ namespace CrmServer
             return lines;
         }
 
+        /// <summary>
+        /// 满减: "minus" off for each whole "over" paid, shared over the lines of the bill.
+        /// </summary>
+        public static List<(string payType, BillLine line, decimal amount)> DecMoney(Bill bill, decimal paid) =>
+            Split(bill.lines, new[] { new KeyValuePair<string, decimal>("", Math.Floor(paid / Data.fullReduction.over) * Data.fullReduction.minus) });
+
         public static IEnumerable<Bill> ConfirmedBills(Member m, DateTime from, DateTime to) =>
             bills.Where(b => b.member == m && b.status == "confirmed" && b.time.Date >= from && b.time.Date <= to);
         #endregion
@@ -268,7 +281,7 @@ namespace CrmServer
         /// <summary>
         /// Holds coupon amounts and coded vouchers until the freeze is confirmed or cancelled.
         /// </summary>
-        public static Freeze Freeze(IEnumerable<(Member member, int couponType, decimal amount)> items, IEnumerable<string> codes)
+        public static Freeze Freeze(Bill bill, IEnumerable<(Member member, int couponType, decimal amount)> items, IEnumerable<string> codes)
         {
             var coupons = items.Select(i => (Coupon(i.member, i.couponType), i.amount)).ToList();
             foreach (var held in coupons.GroupBy(c => c.Item1))
@@ -286,7 +299,7 @@ namespace CrmServer
             }
             coupons.ForEach(c => c.Item1.frozen += c.amount);
             vouchers.ForEach(v => v.state = "frozen");
-            Freeze freeze = new Freeze { id = NextId(), coupons = coupons, codes = vouchers };
+            Freeze freeze = new Freeze { id = NextId(), bill = bill, coupons = coupons, codes = vouchers };
             freezes.Add(freeze);
             return freeze;
         }
@@ -319,6 +332,13 @@ namespace CrmServer
             freeze.status = step;
             return before;
         }
+
+        /// <summary>
+        /// The coupon payments confirmed on a bill, each shared over its lines.
+        /// </summary>
+        public static IEnumerable<(string couponType, BillLine line, decimal amount)> CouponShares(Bill bill) =>
+            freezes.Where(f => f.bill == bill && f.status == "confirm").SelectMany(f => f.coupons)
+                .SelectMany(c => Split(bill.lines, new[] { new KeyValuePair<string, decimal>(c.account.id.ToString(), c.amount) }));
 
         public static void GiftCoupon(Member m, int couponType, decimal amount, string validDate)
         {

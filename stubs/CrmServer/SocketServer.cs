@@ -313,17 +313,17 @@ namespace CrmServer
                 case "0408":
                     {
                         var q = Read<CrmLib.Model04._0408.zalvivex_req>(xml);
-                        FindBill(q.server_bill_id);
+                        Bill bill = FindBill(q.server_bill_id);
                         var items = (q.card_list ?? new CrmLib.Model04._0408.card[0]).SelectMany(c => c.voucher_list.Select(v => (FindMember(c.member_id), Int(v.id), Dec(v.amount))));
-                        Freeze freeze = Freeze(items, (q.voucher_code_list ?? new CrmLib.Model04._0408.code[0]).Select(c => c.codevalue));
+                        Freeze freeze = Freeze(bill, items, (q.voucher_code_list ?? new CrmLib.Model04._0408.code[0]).Select(c => c.codevalue));
                         return new CrmLib.Model04._0408.zalvivex_resp { server_transaction_id = freeze.id.ToString() };
                     }
                 case "0108":
                     {
                         var q = Read<CrmLib.CommonModel._0108.zalvivex_req>(xml);
-                        FindBill(q.server_bill_id);
+                        Bill bill = FindBill(q.server_bill_id);
                         var items = (q.card_list ?? new CrmLib.CommonModel._0108.card[0]).SelectMany(c => (c.voucher_list ?? new CrmLib.CommonModel._0108.voucher[0]).Select(v => (FindMember(c.member_id), Int(v.id), Dec(v.amount))));
-                        Freeze freeze = Freeze(items, new string[0]);
+                        Freeze freeze = Freeze(bill, items, new string[0]);
                         return new CrmLib.CommonModel._0108.zalvivex_resp { server_transaction_id = freeze.id.ToString() };
                     }
                 case "0409":
