@@ -54,7 +54,7 @@ namespace CrmServer
         public List<PromRule> promRules;
     }
 
-    public class BillLine { public int inx, inxOld; public string subInx, shop, dept, code; public decimal quantity, amount, discount; public bool noCent; }
+    public class BillLine { public int inx; public string subInx, shop, dept, code; public decimal quantity, amount, discount; public bool noCent; }
     public class Bill
     {
         public int id;
@@ -152,6 +152,12 @@ namespace CrmServer
         /// Points: centPerYuan for each whole yuan of the goods that earn points.
         /// </summary>
         public static decimal CentOf(Bill bill) => Math.Floor(bill.lines.Where(l => !l.noCent).Sum(l => Math.Abs(l.amount)) * Data.centPerYuan);
+
+        /// <summary>
+        /// The points one line of a bill earns (a return line takes them back).
+        /// </summary>
+        public static decimal LineCent(Bill bill, BillLine line) =>
+            line.noCent || bill.member == null ? 0 : (bill.Return ? -1 : 1) * Math.Floor(Math.Abs(line.amount) * Data.centPerYuan);
 
         /// <summary>
         /// Vouchers granted for a sale: the grant amount for each whole "per" of the total.

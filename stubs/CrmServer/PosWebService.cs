@@ -66,13 +66,16 @@ namespace CrmServer
         private static double D(decimal value) => (double)value;
 
         private static List<BillLine> Lines(RSaleBillArticle[] articles) =>
-            (articles ?? new RSaleBillArticle[0]).Select(a => new BillLine { inx = a.Inx, inxOld = a.OriginalInx, dept = a.DeptCode, code = a.ArticleCode, quantity = (decimal)a.SaleNum, amount = (decimal)a.SaleMoney, discount = (decimal)a.DiscMoney, noCent = a.IsNoCent, shop = null }).ToList();
+            (articles ?? new RSaleBillArticle[0]).Select(a => new BillLine { inx = a.Inx, dept = a.DeptCode, code = a.ArticleCode, quantity = (decimal)a.SaleNum, amount = (decimal)a.SaleMoney, discount = (decimal)a.DiscMoney, noCent = a.IsNoCent }).ToList();
 
         private static List<KeyValuePair<string, decimal>> Pays(RSaleBillPayment[] payments) =>
             (payments ?? new RSaleBillPayment[0]).Select(p => new KeyValuePair<string, decimal>(p.PayTypeCode, (decimal)p.PayMoney)).ToList();
 
         private static RSaleBillArticleDecMoney[] DecMoneyList(List<(string payType, BillLine line, decimal amount)> shares) =>
             shares.Select(s => new RSaleBillArticleDecMoney { ArticleInx = s.line.inx, DecMoney = D(s.amount) }).ToArray();
+
+        private static CrmLib.CrmWebService.Coupon[] Coupons(IEnumerable<CouponAccount> accounts) =>
+            accounts.Select(c => new CrmLib.CrmWebService.Coupon { CouponType = c.id, CouponTypeName = c.name, Balance = D(c.Available) }).ToArray();
 
         #region 会员
         [WebMethod, SoapHeader("CrmSoapHeaderValue")]
@@ -100,7 +103,7 @@ namespace CrmServer
             });
             vipId = ok ? m.id : 0;
             cardCode = ok ? m.code : null;
-            coupons = ok ? m.coupons.Select(c => new CrmLib.CrmWebService.Coupon { CouponType = c.id, CouponTypeName = c.name, Balance = D(c.Available) }).ToArray() : null;
+            coupons = ok ? Coupons(m.coupons) : null;
             payLimits = ok ? m.coupons.Select(c => new CouponPayLimit { CouponType = c.id, LimitMoney = D(Payable(c, bill)) }).ToArray() : null;
             return ok;
         }
@@ -176,8 +179,7 @@ namespace CrmServer
             string today = DateTime.Today.ToString("yyyy-MM-dd");
             vipId = ok ? m.id : 0;
             vipCode = ok ? m.code : null;
-            coupons = ok ? m.coupons.Where(c => c.Available > 0 && (!requireValidDate || string.Compare(c.validDate, today) >= 0))
-                .Select(c => new CrmLib.CrmWebService.Coupon { CouponType = c.id, CouponTypeName = c.name, Balance = D(c.Available) }).ToArray() : null;
+            coupons = ok ? Coupons(m.coupons.Where(c => c.Available > 0 && (!requireValidDate || string.Compare(c.validDate, today) >= 0))) : null;
             return ok;
         }
 

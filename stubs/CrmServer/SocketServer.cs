@@ -73,6 +73,12 @@ namespace CrmServer
             return buffer;
         }
 
+        /// <summary>
+        /// Writes a bare refusal as zalvivex_resp, the root every reply model has. Made once: a
+        /// serializer built with a root override is not cached by the framework.
+        /// </summary>
+        static readonly XmlSerializer FailSerializer = new XmlSerializer(typeof(resp), new XmlRootAttribute("zalvivex_resp"));
+
         public static string Answer(string xml)
         {
             XElement root = XElement.Parse(xml);
@@ -101,7 +107,7 @@ namespace CrmServer
             {
                 reply.success = "n";
             }
-            XmlSerializer serializer = reply.GetType() == typeof(resp) ? new XmlSerializer(typeof(resp), new XmlRootAttribute("zalvivex_resp")) : new XmlSerializer(reply.GetType());
+            XmlSerializer serializer = reply.GetType() == typeof(resp) ? FailSerializer : new XmlSerializer(reply.GetType());
             StringBuilder text = new StringBuilder();
             using (XmlWriter writer = XmlWriter.Create(text, new XmlWriterSettings { OmitXmlDeclaration = true }))
             {
@@ -121,8 +127,8 @@ namespace CrmServer
         static List<KeyValuePair<string, decimal>> Pays<TPay>(TPay[] pays, Func<TPay, string> type, Func<TPay, string> amount) =>
             (pays ?? new TPay[0]).Select(p => new KeyValuePair<string, decimal>(type(p), Dec(amount(p)))).ToList();
 
-        static BillLine Line(string inx, string inxOld, string dept, string code, string quantity, string amount, string discount, string noCent) =>
-            new BillLine { inx = Int(inx), inxOld = Int(inxOld), dept = dept, code = code, quantity = Dec(quantity), amount = Dec(amount), discount = Dec(discount), noCent = noCent == "Y" };
+        static BillLine Line(string inx, string dept, string code, string quantity, string amount, string discount, string noCent) =>
+            new BillLine { inx = Int(inx), dept = dept, code = code, quantity = Dec(quantity), amount = Dec(amount), discount = Dec(discount), noCent = noCent == "Y" };
 
         static resp Handle(string app, XElement root, string xml)
         {
@@ -276,7 +282,7 @@ namespace CrmServer
                         var subBills = q.bill.sub_bill_list ?? new CrmLib.Model04._0403.sub_bill[0];
                         List<BillLine> lines = subBills.SelectMany(s => (s.article_list ?? new CrmLib.Model04._0403.article[0]).Select(a =>
                         {
-                            BillLine line = Line(a.inx, a.inx_old, a.dept_sale, a.code, a.quantity, a.amount, a.amount_discount, a.no_cent);
+                            BillLine line = Line(a.inx, a.dept_sale, a.code, a.quantity, a.amount, a.amount_discount, a.no_cent);
                             line.subInx = s.inx;
                             line.shop = s.shop_code;
                             return line;
@@ -299,7 +305,7 @@ namespace CrmServer
                 case "0103":
                     {
                         var q = Read<CrmLib.CommonModel._0103.zalvivex_req>(xml);
-                        List<BillLine> lines = (q.bill.article_list ?? new CrmLib.CommonModel._0103.article[0]).Select(a => Line(a.inx, a.inx_old, a.dept_sale, a.code, a.quantity, a.amount, a.amount_discount, a.no_cent)).ToList();
+                        List<BillLine> lines = (q.bill.article_list ?? new CrmLib.CommonModel._0103.article[0]).Select(a => Line(a.inx, a.dept_sale, a.code, a.quantity, a.amount, a.amount_discount, a.no_cent)).ToList();
                         Bill bill = SaveBill(string.IsNullOrEmpty(q.member_id) ? q.member_code : q.member_id, q.bill.head.type, q.bill.id, q.bill.head.bill_id_old, lines, null, null);
                         var reply = new CrmLib.CommonModel._0103.zalvivex_resp { server_bill_id = bill.id.ToString() };
                         if (bill.Return)
@@ -364,11 +370,10 @@ namespace CrmServer
                         var q = Read<CrmLib.CommonModel._0104.zalvivex_req>(xml);
                         Bill bill = FindBill(q.server_bill_id);
                         bool prepared = Step(bill, q.step, Pays(q.pay_list, p => p.type, p => p.amount));
-                        decimal sign = bill.Return ? -1 : 1;
                         return new CrmLib.CommonModel._0104.zalvivex_resp
                         {
                             cent_gain = Cent(bill.centGain),
-                            article_list = bill.lines.Select(l => new CrmLib.CommonModel._0104.article { inx = l.inx.ToString(), code = l.code, dept_sale = l.dept, cent_sp = Cent(l.noCent || bill.member == null ? 0 : sign * Math.Floor(Math.Abs(l.amount) * Data.centPerYuan)) }).ToArray(),
+                            article_list = bill.lines.Select(l => new CrmLib.CommonModel._0104.article { inx = l.inx.ToString(), code = l.code, dept_sale = l.dept, cent_sp = Cent(LineCent(bill, l)) }).ToArray(),
                             total_cent_valid = Cent(bill.member?.cent ?? 0),
                             total_cent_period = Cent(bill.member?.centTotal ?? 0),
                             bRequire_buy_jf = prepared && NeedBuyCent(bill) ? "Y" : "N"
@@ -472,7 +477,7 @@ namespace CrmServer
                             {
                                 seq_id = b.id + "-" + l.inx, shop_name = l.shop ?? b.store, pos_id = b.pos, bill_id = b.clientId, time_shopping = b.time.ToString("yyyy-MM-dd HH:mm:ss"),
                                 prod_code = l.code, prod_name = Data.goods.TryGetValue(l.code ?? "", out string name) ? name : "", sale_num = l.quantity.ToString("0.##"),
-                                sale_m = Money(l.amount), disc_m = Money(l.discount), cent = Cent(l.noCent || b.member == null ? 0 : (b.Return ? -1 : 1) * Math.Floor(Math.Abs(l.amount) * Data.centPerYuan))
+                                sale_m = Money(l.amount), disc_m = Money(l.discount), cent = Cent(LineCent(b, l))
                             })).ToArray()
                         };
                     }

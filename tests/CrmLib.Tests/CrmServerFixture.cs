@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using CrmLib.Param;
@@ -74,6 +75,24 @@ namespace CrmLib.Tests
                 ModelType = mode,
                 login = new Model04._0000.zalvivex_req { company = "1", store = "S01", machine = "P01", cashier = "001", zalvivex_user = "pos01", password = "123456" }
             };
+        }
+
+        /// <summary>
+        /// A bill of the given goods in the form each mode uploads: one list (B2CQZJ) or sub-bills.
+        /// </summary>
+        public static SPList Bill(ModelType mode, string memberId, string type, string billId, string oldBillId, params object[] goods)
+        {
+            article[] lines = Goods(goods)[0].sparray.Select(s => new article { inx = s.inx, inx_old = s.inx_old, code = s.spcode, dept_sale = s.bmdm, quantity = s.xssl, amount = s.xsje }).ToArray();
+            SPList bill = new SPList { bill_id = billId, member_id = memberId, member_code = "C" + memberId, type = type, bill_id_old = oldBillId, time_shopping = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), date_account = DateTime.Now.ToString("yyyy-MM-dd") };
+            if (mode == ModelType.B2CQZJ)
+            {
+                bill.article_list = lines;
+            }
+            else
+            {
+                bill.sub_bill_list = new[] { new sub_bill { inx = "1", shop_code = "S01", sktno = "P01", article_list = lines } };
+            }
+            return bill;
         }
 
         /// <summary>

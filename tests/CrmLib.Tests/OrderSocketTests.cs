@@ -19,28 +19,10 @@ namespace CrmLib.Tests
             this.server = server;
         }
 
-        /// <summary>
-        /// A bill of the given goods in the form each mode uploads: sub-bills (O2OQZJ) or one list.
-        /// </summary>
-        private static SPList Bill(ModelType mode, string memberId, string type, string billId, string oldBillId, params object[] goods)
-        {
-            article[] lines = CrmServerFixture.Goods(goods)[0].sparray.Select(s => new article { inx = s.inx, inx_old = s.inx_old, code = s.spcode, dept_sale = s.bmdm, quantity = s.xssl, amount = s.xsje }).ToArray();
-            SPList bill = new SPList { bill_id = billId, member_id = memberId, member_code = "C" + memberId, type = type, bill_id_old = oldBillId, time_shopping = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), date_account = DateTime.Now.ToString("yyyy-MM-dd") };
-            if (mode == ModelType.O2OQZJ)
-            {
-                bill.sub_bill_list = new[] { new sub_bill { inx = "1", shop_code = "S01", sktno = "P01", article_list = lines } };
-            }
-            else
-            {
-                bill.article_list = lines;
-            }
-            return bill;
-        }
-
         private string Save(ModelType mode, string memberId, params object[] goods)
         {
             string msg = "";
-            return CrmObj.GetOrderCrmObj(server.Config(mode)).SaveSP(Bill(mode, memberId, "sale", CrmServerFixture.OrderId(), "", goods), ref msg).server_bill_id;
+            return CrmObj.GetOrderCrmObj(server.Config(mode)).SaveSP(CrmServerFixture.Bill(mode, memberId, "sale", CrmServerFixture.OrderId(), "", goods), ref msg).server_bill_id;
         }
 
         [Theory]
@@ -50,8 +32,8 @@ namespace CrmLib.Tests
         {
             string msg = "", orderId = CrmServerFixture.OrderId();
             ICrmOrder order = CrmObj.GetOrderCrmObj(server.Config(mode));
-            Result.SavaSPReturn sale = order.SaveSP(Bill(mode, "1003", "sale", orderId, "", "A001", 30, "A002", 20), ref msg);
-            Result.SavaSPReturn back = order.SaveSP(Bill(mode, "1003", "return", CrmServerFixture.OrderId(), orderId, "A001", 30), ref msg);
+            Result.SavaSPReturn sale = order.SaveSP(CrmServerFixture.Bill(mode, "1003", "sale", orderId, "", "A001", 30, "A002", 20), ref msg);
+            Result.SavaSPReturn back = order.SaveSP(CrmServerFixture.Bill(mode, "1003", "return", CrmServerFixture.OrderId(), orderId, "A001", 30), ref msg);
             Assert.Equal("", msg);
             Assert.True(int.Parse(back.server_bill_id) > int.Parse(sale.server_bill_id));
             Assert.Equal(sale.server_bill_id, back.server_bill_id_old);
@@ -166,8 +148,8 @@ namespace CrmLib.Tests
         {
             string msg = "", orderId = CrmServerFixture.OrderId();
             ICrmOrder order = CrmObj.GetOrderCrmObj(server.Config(ModelType.O2OQZJ));
-            order.SaveSP(Bill(ModelType.O2OQZJ, "1002", "sale", orderId, "", "A001", 30, "A002", 10), ref msg);
-            string backId = order.SaveSP(Bill(ModelType.O2OQZJ, "1002", "return", CrmServerFixture.OrderId(), orderId, "A001", 30, "A002", 10), ref msg).server_bill_id;
+            order.SaveSP(CrmServerFixture.Bill(ModelType.O2OQZJ, "1002", "sale", orderId, "", "A001", 30, "A002", 10), ref msg);
+            string backId = order.SaveSP(CrmServerFixture.Bill(ModelType.O2OQZJ, "1002", "return", CrmServerFixture.OrderId(), orderId, "A001", 30, "A002", 10), ref msg).server_bill_id;
             Result.item[] items = order.ReceiveBackSP(new ReceiveBackSpInfo { step = "confirm", server_bill_id = backId, pay_list = new[] { new pay { inx = "1", type = "01", amount = "20" } } }, ref msg);
             Assert.Equal("", msg);
             Assert.Equal(new[] { "15.00", "5.00" }, items.Select(i => i.amount));

@@ -22,16 +22,10 @@ namespace CrmLib.Tests
             order = CrmObj.GetOrderCrmObj(server.Config(ModelType.B2CWEBZQJ));
         }
 
-        private SPList Bill(string memberId, string billId, string oldBillId, params object[] goods)
-        {
-            article[] lines = CrmServerFixture.Goods(goods)[0].sparray.Select(s => new article { inx = s.inx, code = s.spcode, dept_sale = s.bmdm, quantity = s.xssl, amount = s.xsje }).ToArray();
-            return new SPList { bill_id = billId, member_id = memberId, bill_id_old = oldBillId, sub_bill_list = new[] { new sub_bill { inx = "1", shop_code = "S01", sktno = "P01", article_list = lines } } };
-        }
-
         private string Save(string memberId, params object[] goods)
         {
             string msg = "";
-            return order.SaveSP(Bill(memberId, CrmServerFixture.OrderId(), "", goods), ref msg).server_bill_id;
+            return order.SaveSP(CrmServerFixture.Bill(ModelType.B2CWEBZQJ, memberId, "sale", CrmServerFixture.OrderId(), "", goods), ref msg).server_bill_id;
         }
 
         private decimal Card(string code)
@@ -152,9 +146,9 @@ namespace CrmLib.Tests
         public void SaveSPSavesASaleWithItsSpendDiscountAndItsReturn()
         {
             string msg = "", orderId = CrmServerFixture.OrderId();
-            Result.SavaSPReturn sale = order.SaveSP(Bill("1003", orderId, "", "A001", 150, "A002", 100), ref msg);
+            Result.SavaSPReturn sale = order.SaveSP(CrmServerFixture.Bill(ModelType.B2CWEBZQJ, "1003", "sale", orderId, "", "A001", 150, "A002", 100), ref msg);
             Assert.Equal(new[] { "12.00", "8.00" }, sale.productDecMoneyList.Select(p => p.productDecMoney));
-            Result.SavaSPReturn back = order.SaveSP(Bill("1003", CrmServerFixture.OrderId(), orderId, "A001", -150), ref msg);
+            Result.SavaSPReturn back = order.SaveSP(CrmServerFixture.Bill(ModelType.B2CWEBZQJ, "1003", "return", CrmServerFixture.OrderId(), orderId, "A001", -150), ref msg);
             Assert.Equal("", msg);
             Assert.True(int.Parse(back.server_bill_id) > int.Parse(sale.server_bill_id));
         }
