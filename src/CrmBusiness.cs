@@ -127,9 +127,8 @@ namespace CrmLib
                     discount_bill_id = item.discount_bill_id,
                     rate_discount = item.rate_discount
                 });
-                // This total is price times quantity. For example, xsje "12.50" with xssl "2" adds
-                // 25.00. Non-numeric or fractional xssl makes int.Parse throw.
-                totalje += decimal.Parse(item.xsje) * int.Parse(item.xssl);
+                // xsje is the line amount, so the total sums xsje alone, as SaveOrderSp_MD does.
+                totalje += decimal.Parse(item.xsje);
             }
             SPList sp = new SPList()
             {
@@ -143,10 +142,13 @@ namespace CrmLib
                 article_list = l.ToArray()
             };
 
-            // The result is dereferenced without a null check, unlike in SaveOrderSp_MD.
             Result.SavaSPReturn spRe = order.SaveSP(sp, ref rMsg);
-            productDecMoneyList = spRe.productDecMoneyList;
-            return spRe.server_bill_id;
+            if (spRe != null)
+            {
+                productDecMoneyList = spRe.productDecMoneyList;
+                return spRe.server_bill_id;
+            }
+            return null;
         }
 
         /// <summary>
@@ -193,7 +195,7 @@ namespace CrmLib
                         discount_bill_id = item.discount_bill_id,
                         rate_discount = item.rate_discount
                     });
-                    // Unlike SaveOrderSp, this sums xsje alone and does not multiply by quantity.
+                    // Like SaveOrderSp, this sums xsje alone and does not multiply by quantity.
                     // CrmOrder's ServerBillID branch uses the same rule, so both totals agree.
                     totalje += decimal.Parse(item.xsje);
                 }
@@ -484,8 +486,8 @@ namespace CrmLib
                     discount_bill_id = item.discount_bill_id,
                     rate_discount = item.rate_discount
                 });
-                // Quantity-weighted like SaveOrderSp.
-                totalje += decimal.Parse(item.xsje) * int.Parse(item.xssl);
+                // xsje is the line amount, like in SaveOrderSp.
+                totalje += decimal.Parse(item.xsje);
             }
 
             SPList sp = new SPList()

@@ -351,7 +351,9 @@ namespace CrmServer
             CouponAccount account = m.coupons.FirstOrDefault(c => c.id == couponType);
             if (account == null)
             {
-                account = new CouponAccount { id = couponType, name = "券" + couponType };
+                // 券名取数据里该券类型的名称
+                string name = couponType == Data.grant.coupon ? Data.grant.name : Data.members.SelectMany(o => o.coupons).FirstOrDefault(c => c.id == couponType)?.name;
+                account = new CouponAccount { id = couponType, name = name ?? throw new CrmRefused("券类型不存在:" + couponType) };
                 m.coupons.Add(account);
             }
             account.balance += amount;
@@ -419,7 +421,7 @@ namespace CrmServer
                 return (m, true);
             }
             TypeOf(type);
-            m = new Member { id = Data.members.Max(o => o.id) + 1, name = name, mobile = mobile, email = email, type = type, password = password };
+            m = new Member { id = Data.members.Max(o => o.id) + 1, cardId = Data.members.Max(o => o.cardId) + 1, name = name, mobile = mobile, email = email, type = type, password = password };
             m.code = "C" + m.id;
             Data.members.Add(m);
             return (m, false);
@@ -500,6 +502,10 @@ namespace CrmServer
         public static void Bind(Member m, IEnumerable<string> codes, bool bind)
         {
             List<VoucherCode> list = codes.Select(FindCode).ToList();
+            if (list.Count == 0)
+            {
+                throw new CrmRefused("没有券号");
+            }
             VoucherCode wrong = list.FirstOrDefault(v => bind ? v.vip != 0 && v.vip != m.id : v.vip != m.id);
             if (wrong != null)
             {

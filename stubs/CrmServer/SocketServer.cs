@@ -52,8 +52,9 @@ namespace CrmServer
                     byte[] frame = Encoding.Default.GetBytes("BFCRMXML08" + reply.Length.ToString("D8")).Concat(reply).Concat(Encoding.Default.GetBytes(check)).ToArray();
                     stream.Write(frame, 0, frame.Length);
                 }
-                catch (IOException)
+                catch (Exception)
                 {
+                    // A frame that cannot be read closes its connection; the server goes on.
                 }
             }
         }
@@ -81,11 +82,11 @@ namespace CrmServer
 
         public static string Answer(string xml)
         {
-            XElement root = XElement.Parse(xml);
-            string app = (string)root.Attribute("app");
             resp reply;
             try
             {
+                XElement root = XElement.Parse(xml);
+                string app = (string)root.Attribute("app");
                 lock (Lock)
                 {
                     if (app != "0000" && !HasSession((string)root.Attribute("session_id")))
@@ -99,9 +100,10 @@ namespace CrmServer
                     }
                 }
             }
-            catch (CrmRefused refused)
+            catch (Exception failed)
             {
-                reply = new resp { fail_type = "biz", message = refused.Message };
+                // A refusal, or any failure of a handler, refuses this request alone.
+                reply = new resp { fail_type = "biz", message = failed.Message };
             }
             if (reply.success == null)
             {
@@ -267,7 +269,8 @@ namespace CrmServer
                     {
                         var q = Read<CrmLib.CommonModel._0356.zalvivex_req>(xml);
                         Member to = FindMember(q.member_id_to);
-                        return new CrmLib.CommonModel._0356.zalvivex_resp { transfer_money = Money(Transfer(FindMember(q.member_id_from.id), to, Dec(q.member_id_from.amount))), transfer_no = NextId().ToString(), transfer_hyid = to.id.ToString() };
+                        // 转账金额以分为单位
+                        return new CrmLib.CommonModel._0356.zalvivex_resp { transfer_money = Money(Transfer(FindMember(q.member_id_from.id), to, Dec(q.member_id_from.amount) / 100)), transfer_no = NextId().ToString(), transfer_hyid = to.id.ToString() };
                     }
                 case "0106":
                     {
@@ -431,13 +434,13 @@ namespace CrmServer
                 case "0424":
                     {
                         var q = Read<CrmLib.Model04._0424.zalvivex_req>(xml);
-                        Bind(FindMember(q.vip_id), q.voucher_code_list.Select(c => c.codevalue), true);
+                        Bind(FindMember(q.vip_id), (q.voucher_code_list ?? new CrmLib.Model04._0424.code[0]).Select(c => c.codevalue), true);
                         return new CrmLib.Model04._0424.zalvivex_resp();
                     }
                 case "0425":
                     {
                         var q = Read<CrmLib.Model04._0425.zalvivex_req>(xml);
-                        Bind(FindMember(q.vip_id), q.voucher_code_list.Select(c => c.codevalue), false);
+                        Bind(FindMember(q.vip_id), (q.voucher_code_list ?? new CrmLib.Model04._0425.code[0]).Select(c => c.codevalue), false);
                         return new CrmLib.Model04._0425.zalvivex_resp();
                     }
                 case "0433":

@@ -60,7 +60,9 @@ namespace CrmLib.Tests
         {
             List<DzQFkfs> coupons = new List<DzQFkfs> { new DzQFkfs { fkfsId = "05", yhqId = "11", fkje = 10 } };
             List<CzkFkfs> cards = new List<CzkFkfs> { new CzkFkfs { fkfsId = "03", member_id = memberId, fkje = 20 } };
-            return new CrmBusiness(server.Config(mode)).CrmOrder(memberId, "C" + memberId, CrmServerFixture.OrderId(), online, CrmServerFixture.Goods("A001", 60, "A002", 40), null, coupons, null, cards, "", null, "01", ref rMsg);
+            List<SpInfo> goods = CrmServerFixture.Goods("A001", 60, "A002", 40);
+            goods[0].sparray[0].xssl = "2";
+            return new CrmBusiness(server.Config(mode)).CrmOrder(memberId, "C" + memberId, CrmServerFixture.OrderId(), online, goods, null, coupons, null, cards, "", null, "01", ref rMsg);
         }
 
         [Theory]
@@ -78,6 +80,14 @@ namespace CrmLib.Tests
             Assert.False(order.ret_HDFKBJ);
             Assert.Equal(coupon - 10, Coupon(mode, "C1001", "11"));
             Assert.Equal(card - 20, Card(mode, "1001"));
+        }
+
+        [Fact]
+        public void CrmOrderForAnUnknownMemberGivesNullWithTheRefusal()
+        {
+            string rMsg = "";
+            Assert.Null(Order(ModelType.B2CQZJ, true, "9999", ref rMsg));
+            Assert.Equal("会员不存在:9999", rMsg);
         }
 
         [Fact]
@@ -126,7 +136,9 @@ namespace CrmLib.Tests
             Result.RegisterReturn member = NewMember(mode);
             string orderId = Sale(mode, member);
             CrmBusiness business = new CrmBusiness(server.Config(mode));
-            business.CrmOrderTuiHuo(member.member_id, member.member_code, CrmServerFixture.OrderId(), orderId, CrmServerFixture.Goods("A001", 60), out serverBillId, out voucherDeduct, ref rMsg);
+            List<SpInfo> goods = CrmServerFixture.Goods("A001", 60);
+            goods[0].sparray[0].xssl = "1.5";
+            business.CrmOrderTuiHuo(member.member_id, member.member_code, CrmServerFixture.OrderId(), orderId, goods, out serverBillId, out voucherDeduct, ref rMsg);
             Assert.Equal(mode == ModelType.O2OQZJ ? 10 : 0, voucherDeduct);
             Result.OrderInfo prepare;
             Result.OrderInfo confirmed = business.CrmOrderTuiHuoPayment(serverBillId, null, new List<pay> { new pay { type = "01", amount = "60" } }, null, out prepare, ref rMsg);
@@ -157,10 +169,10 @@ namespace CrmLib.Tests
         {
             string rMsg = "";
             Register register = new Register { web_user_name = "郑一", mobile = CrmServerFixture.Mobile(), hyktype = "2", location_code = "S01" };
-            Result.RegisterReturn member = new CrmBusiness(server.Config(ModelType.O2OQZJ)).Register(register, 30, new List<YHQInfoAttr> { new YHQInfoAttr { id = "16", date_valid = "2026-12-31", amount = "500" } }, ref rMsg);
+            Result.RegisterReturn member = new CrmBusiness(server.Config(ModelType.O2OQZJ)).Register(register, 30, new List<YHQInfoAttr> { new YHQInfoAttr { id = "12", date_valid = "2026-12-31", amount = "500" } }, ref rMsg);
             Assert.Equal("", rMsg);
             Assert.Equal(30, Cent(ModelType.O2OQZJ, member.member_id));
-            Assert.Equal(5, Coupon(ModelType.O2OQZJ, member.member_code, "16"));
+            Assert.Equal(5, Coupon(ModelType.O2OQZJ, member.member_code, "12"));
         }
 
         [Theory]

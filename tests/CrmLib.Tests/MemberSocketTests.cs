@@ -113,10 +113,11 @@ namespace CrmLib.Tests
         {
             string msg = "";
             Result.RegisterReturn added = hy.Register(new Register { web_user_name = "孙八", mobile = CrmServerFixture.Mobile(), hyktype = "1" }, ref msg);
-            hy.GiftCoupon(added.member_id, "S01", new List<YHQInfoAttr> { new YHQInfoAttr { id = "15", date_valid = "2026-12-31", amount = "1250" } }, ref msg);
+            hy.GiftCoupon(added.member_id, "S01", new List<YHQInfoAttr> { new YHQInfoAttr { id = "11", date_valid = "2026-12-31", amount = "1250" } }, ref msg);
             Result.YHQInfo coupons = hy.QueryYHJ(added.member_code, "", ref msg);
             Assert.Equal("", msg);
-            Assert.Equal("15", coupons.voucher_list[0].id);
+            Assert.Equal("11", coupons.voucher_list[0].id);
+            Assert.Equal("现金券", coupons.voucher_list[0].name);
             Assert.Equal("12.50", coupons.voucher_list[0].balance);
         }
 
@@ -134,12 +135,12 @@ namespace CrmLib.Tests
         }
 
         [Fact]
-        public void HYCardTransferMovesTheBalance()
+        public void HYCardTransferMovesTheAmountGivenInFen()
         {
             string msg = "";
             decimal from = decimal.Parse(hy.ValidateCZK("1003", "C1003", "0", ref msg).balance);
             decimal to = decimal.Parse(hy.ValidateCZK("1001", "C1001", "0", ref msg).balance);
-            string balance = hy.HYCardTransfer("1003", "1001", "-30", "S01", ref msg);
+            string balance = hy.HYCardTransfer("1003", "1001", "-3000", "S01", ref msg);
             Assert.Equal(to + 30, decimal.Parse(balance));
             Assert.Equal(from - 30, decimal.Parse(hy.ValidateCZK("1003", "C1003", "0", ref msg).balance));
         }

@@ -83,6 +83,10 @@ namespace CrmLib.Tests
             Assert.Equal("1002", discard.QueryAvailidYHJ(codes[0], ref msg).voucher.vip_id);
             Assert.False(discard.BindVoucherToHY("1001", codes.ToArray(), ref msg));
             Assert.Equal("券已绑定其他会员:" + codes[0], msg);
+            Assert.False(discard.BindVoucherToHY("1002", new string[0], ref msg));
+            Assert.Equal("没有券号", msg);
+            Assert.False(discard.UnBindVoucherFromHY("1002", new string[0], ref msg));
+            Assert.Equal("没有券号", msg);
             Assert.True(discard.UnBindVoucherFromHY("1002", codes.ToArray(), ref msg));
             Assert.Equal("", discard.QueryAvailidYHJ(codes[0], ref msg).voucher.vip_id ?? "");
             Assert.False(discard.UnBindVoucherFromHY("1002", codes.ToArray(), ref msg));

@@ -99,9 +99,14 @@ namespace CrmLib.Tests
         {
             string msg = "";
             Register register = new Register { web_user_name = "冯二", mobile = CrmServerFixture.Mobile(), hyktype = "2", sex_type = "2", idcard_Type = "1", idcard_code = "X1" };
+            hy.Register(new Register { web_user_name = "冯一", mobile = CrmServerFixture.Mobile(), hyktype = "1" }, ref msg);
             Result.RegisterReturn added = hy.Register(register, ref msg);
             Assert.Equal("C" + added.member_id, added.member_code);
             Assert.Equal("冯二", hy.GetVipCard(new VipCardInfo { condType = 2, condValue = added.member_code }, ref msg).VipName);
+            string cardId = hy.ValidateCZK("", added.member_code, "", "0", ref msg).member_id;
+            int transId;
+            Assert.False(CrmObj.GetCashCardCrmObj(server.Config(ModelType.B2CWEBZQJ)).CrmCashCardPay(int.Parse(Save(added.member_id, "A001", 10)), new List<CrmCashCardInfo> { new CrmCashCardInfo { cardId = cardId, amount = "1" } }, out transId, out msg));
+            Assert.Equal("储值卡余额不足:" + added.member_code, msg);
             Result.RegisterReturn again = hy.Register(register, ref msg);
             Assert.Null(again.member_id);
             Assert.Equal("手机号已注册:" + register.mobile, msg);
