@@ -1,5 +1,6 @@
 // Stand-in for the CRM server, HTTP side: an HttpListener on loopback that hands each request to
 // the ASP.NET runtime of this application domain, which serves PosWebService.asmx.
+using System;
 using System.IO;
 using System.Net;
 using System.Threading;
@@ -27,17 +28,24 @@ namespace CrmServer
 
         static void Serve(HttpListenerContext context, int port)
         {
-            MemoryStream body = new MemoryStream();
-            context.Request.InputStream.CopyTo(body);
-            WorkerRequest request = new WorkerRequest(context.Request, body.ToArray(), port);
-            HttpRuntime.ProcessRequest(request);
-            request.Done.WaitOne();
-            using (HttpListenerResponse response = context.Response)
+            try
             {
-                response.StatusCode = request.Status;
-                response.ContentType = request.ContentType;
-                byte[] data = request.Output.ToArray();
-                response.OutputStream.Write(data, 0, data.Length);
+                MemoryStream body = new MemoryStream();
+                context.Request.InputStream.CopyTo(body);
+                WorkerRequest request = new WorkerRequest(context.Request, body.ToArray(), port);
+                HttpRuntime.ProcessRequest(request);
+                request.Done.WaitOne();
+                using (HttpListenerResponse response = context.Response)
+                {
+                    response.StatusCode = request.Status;
+                    response.ContentType = request.ContentType;
+                    byte[] data = request.Output.ToArray();
+                    response.OutputStream.Write(data, 0, data.Length);
+                }
+            }
+            catch (Exception)
+            {
+                // A caller that drops its connection loses only its own reply; the server goes on.
             }
         }
 
