@@ -1292,10 +1292,11 @@ namespace CrmLib
                     }
                     // The card payment goes through a separate cash-card object built from this
                     // instance's _config. The returned server bill id is passed back as the
-                    // result.
+                    // result, and a refused payment gives null.
                     ICrmCashCard crmcash = CrmObj.GetCashCardCrmObj(_config);
                     int outserverbillid;
-                    crmcash.CrmCashCardPay(int.Parse(server_bill_id), cCashCardInfo, out outserverbillid, out msg);
+                    if (!crmcash.CrmCashCardPay(int.Parse(server_bill_id), cCashCardInfo, out outserverbillid, out msg))
+                        return null;
                     return outserverbillid.ToString();
                 }
                 #endregion
@@ -2007,9 +2008,9 @@ namespace CrmLib
                         string outaccountname;
                         OfferCoupon[] grantVoucherList;
                         SaleMoneyLeftWhenPromCalc[] salemoneyleftList;
-                        // The confirm reply is mapped without checking the flag. On failure msg
-                        // carries the reason and the out values are used as returned.
+                        // A refused confirm gives null, with the reason in msg.
                         bool result = posWebService.CheckOutRSaleBill(outsave_billid, out msg, out outAmount, out outaccount, out outaccountname, out grantVoucherList, out salemoneyleftList);
+                        if (!result) return null;
                         //附加信息
                         orderInfoNew.cent_gain = outAmount.ToString("F2");
                         orderInfoNew.total_cent_valid = outaccount.ToString("F2");

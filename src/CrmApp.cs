@@ -11,7 +11,7 @@ namespace CrmLib
     public class CrmApp : ICrmApp
     {
         #region 自定义属性
-        private static string serviceUrl, userId, userPassword, sKey;
+        private string serviceUrl, userId, userPassword, sKey;
         private static string sMd5Key_HD = "YOUR_MD5_SALT";
         #endregion
 

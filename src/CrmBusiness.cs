@@ -808,7 +808,7 @@ namespace CrmLib
             payQWFkfs = FKFS.Find(o => o.type == qwFKfs);
             if (payQWFkfs != null)
             {
-                payQWFkfs.amount = (float.Parse(payQWFkfs.amount) - float.Parse(decMoney)).ToString("F2");
+                payQWFkfs.amount = (decimal.Parse(payQWFkfs.amount) - decimal.Parse(decMoney)).ToString("F2");
             }
             orderInfo.ret_totalspje = spje + "";
             orderInfo.ret_totalje = (yhqje + p2).ToString();
@@ -869,13 +869,19 @@ namespace CrmLib
                 else
                 {
                     // When prepare fails, a confirmed coupon freeze with a positive amount is
-                    // cancelled. The cancel's own message is appended to rMsg after a dash. Card
-                    // charges are not reversed here.
+                    // cancelled, and so is a card payment, as CrmCancelOrder does. Each cancel's own
+                    // message is appended to rMsg after a dash.
                     if (decimal.Parse(server_transaction_id_xjq) > 0)
                     {
                         string msg = "";
                         //已确认的到前方支付
                         prepare_id = DealCouponConfirm("cancel", server_transaction_id_xjq, server_bill_id, server_transaction_id, ref msg);
+                        rMsg = rMsg + "-" + msg;
+                    }
+                    if (!string.IsNullOrEmpty(ret_crm_server_transaction_id_czk))
+                    {
+                        string msg;
+                        CrmObj.GetCashCardCrmObj(_config).CancelCrmCashCardPayment(int.Parse(ret_crm_server_transaction_id_czk), (double)p2, out msg);
                         rMsg = rMsg + "-" + msg;
                     }
                     return null;
@@ -1044,7 +1050,7 @@ namespace CrmLib
                 return;
             }
             // On success server_bill_id comes from the return upload.
-            server_bill_id = sp.server_bill_id;
+            server_bill_id = sp != null ? sp.server_bill_id : "";
             if (sp != null && sp.grant_voucher_list != null)
             {
                 
@@ -1094,9 +1100,12 @@ namespace CrmLib
 
                 if (!string.IsNullOrEmpty(rMsg))
                 {
-                    // This cancel overwrites the confirm error in rMsg, and the card step below
-                    // still runs.
-                    DealOrderProcessCancel(server_bill_id, ref rMsg);
+                    // A failed confirm cancels the process and charges no card. The message reads
+                    // as the confirm error followed by any cancel error.
+                    string msg = "";
+                    DealOrderProcessCancel(server_bill_id, ref msg);
+                    rMsg = rMsg + " " + msg;
+                    return null;
                 }
 
                 if (czkFkfs != null && czkFkfs.Count > 0)

@@ -54,8 +54,8 @@ namespace CrmLib
 
 
         /// <summary>
-        /// Crm_CW copies its credentials into static fields, so the config used here affects every
-        /// Crm_CW instance.
+        /// Crm_CW copies its credentials into its own fields, so the config used here affects only
+        /// this Crm_CW instance.
         /// </summary>
         public static ICrm_Cw GetCrmCWObj(CrmConfig config)
         {

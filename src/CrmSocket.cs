@@ -130,6 +130,9 @@ namespace CrmLib
 			} 
 			catch(System.Exception) 
 			{
+				// Shutdown fails on a broken connection; the socket is still released.
+				socket.Close();
+				socket = null;
 				return false;
 			}
 		}
@@ -167,8 +170,8 @@ namespace CrmLib
 				l_cSendBuffer = System.Text.Encoding.Default.GetBytes(sendStr);
 				socket.Send(l_cSendBuffer, l_cSendBuffer.Length, SocketFlags.None); 
 
-				// The socket is closed only after a good receive; on a failed frame it stays open
-				// and the later connect check reuses it.
+				// The socket is closed after every receive, so no unread part of a failed frame is
+				// left for the next request.
 				if(Socket_Receive()) 
 				{ 
 					Socket_Close(); 
@@ -176,10 +179,12 @@ namespace CrmLib
 				} 
 				else 
 				{ 
+					Socket_Close(); 
+					msg = Error_Recieve;
 					return "";
 				} 
 			}
-			catch(SocketException ex)
+			catch(Exception ex)
 			{
 				Socket_Close();
 				msg = ex.Message;
@@ -203,8 +208,8 @@ namespace CrmLib
 			{ 
 				if(Receive_Top.Substring(0, 8) == "BFCRMXML") 
 				{ 
-					// Convert.ToInt32 throws on non-numeric text, and that exception is not caught
-					// by Send.
+					// Convert.ToInt32 throws on non-numeric text; Send reports it and closes the
+					// socket.
 					Check_Size = Convert.ToInt32(Receive_Top.Substring(8, 2)); 
 					Xml_Size = Convert.ToInt32(Receive_Top.Substring(10, 8)); 
 					if(Check_Size < 0 || Xml_Size < 0) 
@@ -249,6 +254,11 @@ namespace CrmLib
 					// The loop runs until exactly target_size bytes have arrived; a zero-size
 					// target returns an empty string.
 					l_nTempSize = socket.Receive(b_temp, Math.Min(b_temp.Length, target_size - l_nSize), SocketFlags.None); 
+					// 0 means the peer closed the connection before the whole frame arrived.
+					if(l_nTempSize == 0) 
+					{ 
+						throw new SocketException((int)SocketError.ConnectionReset); 
+					} 
 					l_nSize = l_nSize + l_nTempSize; 
 					b_receive.Write(b_temp, 0, l_nTempSize); 
 				} 
@@ -264,8 +274,6 @@ namespace CrmLib
 
 		private bool Socket_Receive() 
 		{ 
-			// If the header check fails this still returns true, so Send returns the XML stored by
-			// an earlier call.
 			if(IsReceived()) 
 			{ 
 				Receive_Xml = Receive(Xml_Size); 
@@ -278,8 +286,9 @@ namespace CrmLib
 				{ 
 					return false; 
 				}
+				return true; 
 			} 
-			return true; 
+			return false; 
 		}
 
 		public string Get_Receive_Str() 

@@ -12,12 +12,11 @@ namespace CrmLib
     public class Crm_CW : ICrm_Cw
     {
         /// <summary>
-        /// These three fields are static, so the most recently constructed Crm_CW supplies the URL
-        /// and credentials for every instance.
+        /// Each instance keeps the URL and credentials it was constructed with.
         /// </summary>
-        static string serviceUrl;
-        static string userId;
-        static string userPassword;
+        string serviceUrl;
+        string userId;
+        string userPassword;
 
 
 

@@ -39,7 +39,7 @@ namespace CrmLib
                 // BOM caused the parse failure.
                 var byteOrderMarkUtf8 = Encoding.UTF8.GetString(Encoding.UTF8.GetPreamble());
                 bool containsBOM = false;
-                if (Xml != null && Xml.StartsWith(byteOrderMarkUtf8))
+                if (Xml != null && Xml.StartsWith(byteOrderMarkUtf8, StringComparison.Ordinal))
                 {
                     containsBOM = true;
                 }

@@ -1,5 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
 using CrmLib.Param;
 using Xunit;
 
@@ -88,6 +93,20 @@ namespace CrmLib.Tests
             string rMsg = "";
             Assert.Null(Order(ModelType.B2CQZJ, true, "9999", ref rMsg));
             Assert.Equal("会员不存在:9999", rMsg);
+        }
+
+        [Fact]
+        public void CrmOrderWhosePrepareIsRefusedGivesTheCardPaymentBack()
+        {
+            string rMsg = "", serverBillId;
+            CrmBusiness business = new CrmBusiness(server.Config(ModelType.O2OQZJ));
+            business.QueryYHQ(CrmServerFixture.OrderId(), "1001", "C1001", CrmServerFixture.Goods("A001", 60), null, out serverBillId, ref rMsg);
+            business.CrmPayment(serverBillId, new List<pay> { new pay { type = "01", amount = "60" } }, null, ref rMsg);
+            decimal card = Card(ModelType.O2OQZJ, "1001");
+            List<CzkFkfs> cards = new List<CzkFkfs> { new CzkFkfs { fkfsId = "03", member_id = "1001", fkje = 20 } };
+            Assert.Null(business.CrmOrder("1001", "C1001", CrmServerFixture.OrderId(), true, CrmServerFixture.Goods("A001", 60), null, null, null, cards, serverBillId, null, "01", ref rMsg));
+            Assert.StartsWith("单据已结算:" + serverBillId, rMsg);
+            Assert.Equal(card, Card(ModelType.O2OQZJ, "1001"));
         }
 
         [Fact]
@@ -227,6 +246,65 @@ namespace CrmLib.Tests
             Assert.Null(CrmObj.GetHYCrmObj(config).QueryHY("C1001", ref msg));
             Assert.StartsWith("登录失败 or　没有登录", msg);
             Assert.True(msg.Length > "登录失败 or　没有登录".Length);
+        }
+
+        /// <summary>
+        /// A peer that passes the first requests on to the stand-in and answers the next one with
+        /// the given text, then closes.
+        /// </summary>
+        private int Peer(int passOn, string reply)
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            new Thread(() =>
+            {
+                for (int i = 0; i <= passOn; i++)
+                {
+                    using (TcpClient client = listener.AcceptTcpClient())
+                    {
+                        NetworkStream stream = client.GetStream();
+                        byte[] request = Read(stream, 18);
+                        request = request.Concat(Read(stream, int.Parse(Encoding.ASCII.GetString(request, 10, 8)) + 8)).ToArray();
+                        if (i < passOn)
+                        {
+                            using (TcpClient crm = new TcpClient("127.0.0.1", server.SocketPort))
+                            {
+                                crm.GetStream().Write(request, 0, request.Length);
+                                crm.GetStream().CopyTo(stream);
+                            }
+                        }
+                        else
+                        {
+                            stream.Write(Encoding.ASCII.GetBytes(reply), 0, reply.Length);
+                        }
+                    }
+                }
+                listener.Stop();
+            }) { IsBackground = true }.Start();
+            return ((IPEndPoint)listener.LocalEndpoint).Port;
+        }
+
+        private static byte[] Read(NetworkStream stream, int size)
+        {
+            byte[] buffer = new byte[size];
+            for (int read = 0; read < size; read += stream.Read(buffer, read, size - read)) { }
+            return buffer;
+        }
+
+        [Theory]
+        [InlineData("XXXXXXXX0800000010<a/>")]
+        [InlineData("BFCRMXML0800000100<zalvivex")]
+        public async Task AReplyWithoutTheMarkerOrCutShortIsReportedNotTakenFromTheLastCall(string reply)
+        {
+            string msg = "";
+            CrmConfig config = server.Config(ModelType.O2OQZJ);
+            config.port = Peer(2, reply);
+            ICrmHY hy = CrmObj.GetHYCrmObj(config);
+            Assert.Equal("张三", hy.QueryHY("C1001", ref msg).name);
+            Task<Result.HYInfo> second = Task.Run(() => hy.QueryHY("C1002", ref msg));
+            Assert.Same(second, await Task.WhenAny(second, Task.Delay(10000)));
+            Assert.Null(await second);
+            Assert.NotEqual("", msg);
         }
     }
 }

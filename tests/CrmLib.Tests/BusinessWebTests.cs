@@ -119,6 +119,19 @@ namespace CrmLib.Tests
         }
 
         [Fact]
+        public void CrmOrderTuiHuoPaymentWhoseConfirmFailsChargesNoCard()
+        {
+            string rMsg = "", serverBillId;
+            decimal card = Card("C1001");
+            business.QueryYHQ(CrmServerFixture.OrderId(), "1001", "C1001", CrmServerFixture.Goods("A001", 60), null, out serverBillId, ref rMsg);
+            Result.OrderInfo prepare;
+            List<CzkFkfs> cards = new List<CzkFkfs> { new CzkFkfs { fkfsId = "03", member_id = "5001", fkje = 20 } };
+            Assert.Null(business.CrmOrderTuiHuoPayment(serverBillId, cards, null, null, out prepare, ref rMsg));
+            Assert.StartsWith("单据未做付款准备:" + serverBillId, rMsg);
+            Assert.Equal(card, Card("C1001"));
+        }
+
+        [Fact]
         public void QueryYHQGivesTheCouponsPayableForTheUploadedBill()
         {
             string rMsg = "", serverBillId;

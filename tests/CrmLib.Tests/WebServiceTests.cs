@@ -186,6 +186,8 @@ namespace CrmLib.Tests
             Result.OrderInfo confirmed = order.OrderPrepareOrConfirm(new OrderSubmitInfo { step = "confirm", server_bill_id = billId }, ref msg);
             Assert.Equal("", msg);
             Assert.Equal((before + 50).ToString("F2"), confirmed.total_cent_valid);
+            Assert.Null(order.OrderPrepareOrConfirm(new OrderSubmitInfo { step = "confirm", server_bill_id = Save("1003", "A001", 30) }, ref msg));
+            Assert.StartsWith("单据未做付款准备", msg);
         }
 
         [Fact]
@@ -196,6 +198,8 @@ namespace CrmLib.Tests
             string transId = order.CZKDeal(Save("1003", "A001", 40), new List<CZKInfo> { new CZKInfo { member_id = "5003", amount = "15" } }, ref msg);
             Assert.True(int.Parse(transId) > 0, msg);
             Assert.Equal(before - 15, Card("C1003"));
+            Assert.Null(order.CZKDeal(Save("1003", "A001", 40), new List<CZKInfo> { new CZKInfo { member_id = "5003", amount = "100000" } }, ref msg));
+            Assert.StartsWith("储值卡余额不足", msg);
         }
 
         [Fact]
