@@ -709,7 +709,7 @@ namespace CrmLib
                 bool flag = false;
                 // Only the exact string "1" enables reading from the service cache; any other
                 // value disables it.
-                bool isretrievailFromCache = (bj_web == "1") ? true : false;
+                bool isRetrievalFromCache = (bj_web == "1") ? true : false;
 
                 int condType = 2;
                 string condValue = member_code;
@@ -718,7 +718,7 @@ namespace CrmLib
                 string cardPassword = card_pwd;
                 string outCardInfo = "";
                 CashCard card;
-                flag = posWebService.GetCashCard(condType, condValue, verifyCode, cardCodeToCheck, cardPassword, outCardInfo, isretrievailFromCache, out msg, out card);
+                flag = posWebService.GetCashCard(condType, condValue, verifyCode, cardCodeToCheck, cardPassword, outCardInfo, isRetrievalFromCache, out msg, out card);
                 if (flag)
                 {
                     // A successful call that returns no card still yields null. Fields the service
@@ -802,10 +802,10 @@ namespace CrmLib
             msg = "";
             if (this.ModelType == ModelType.B2CWEBZQJ)
             {
-                bool isFalg = false;
+                bool isFlag = false;
                 VipCard card = new VipCard();
-                isFalg = posWebService.GetVipCard(vipcard.condType, vipcard.condValue, vipcard.cardCodeToCheck, vipcard.verifyCode, out msg, out card);
-                if (isFalg)
+                isFlag = posWebService.GetVipCard(vipcard.condType, vipcard.condValue, vipcard.cardCodeToCheck, vipcard.verifyCode, out msg, out card);
+                if (isFlag)
                 {
                     result.CardID = card.CardId;
                     result.CardCode = card.CardCode;
@@ -836,7 +836,7 @@ namespace CrmLib
             #region B2CWEBZQJ
             if (this.ModelType == CrmLib.ModelType.B2CWEBZQJ)
             {
-                bool isFalg = false;
+                bool isFlag = false;
                 Crm_Vip_Info_In vipInfoIN = new Crm_Vip_Info_In();
                 vipInfoIN.e_mail = register.e_mail;
                 // hyktype and idcard_Type must be numeric strings or int.Parse throws. There is no
@@ -865,8 +865,8 @@ namespace CrmLib
                 Crm_Vip_Info_Out vipInfoInOut = new Crm_Vip_Info_Out();
                 vipInfoInOut.member_code = "";
                 vipInfoInOut.member_id = 0;
-                isFalg = posWebService.VipRegisterInfo(vipInfoIN, out msg, out vipInfoInOut);
-                if (isFalg)
+                isFlag = posWebService.VipRegisterInfo(vipInfoIN, out msg, out vipInfoInOut);
+                if (isFlag)
                 {
                     result.member_code = vipInfoInOut.member_code;
                     result.member_id = vipInfoInOut.member_id.ToString();
@@ -1895,18 +1895,18 @@ namespace CrmLib
                 #region B2CWEBZQJ
                 if (this.ModelType == CrmLib.ModelType.B2CWEBZQJ)
                 {
-                    bool isFalg = false;
+                    bool isFlag = false;
                     // Any step other than "confirm" in any case cancels the frozen payment. The
                     // result is the text of the flag, "True" or "False".
                     if (yhq.step.ToLower() == "confirm")
                     {
-                        isFalg = posWebService.ConfirmTransCouponPayment(int.Parse(yhq.server_transaction_id), int.Parse(yhq.server_bill_id), double.Parse(yhq.total_amount), out msg);
+                        isFlag = posWebService.ConfirmTransCouponPayment(int.Parse(yhq.server_transaction_id), int.Parse(yhq.server_bill_id), double.Parse(yhq.total_amount), out msg);
                     }
                     else
                     {
-                        isFalg = posWebService.CancelTransCouponPayment(int.Parse(yhq.server_transaction_id), int.Parse(yhq.server_bill_id), double.Parse(yhq.total_amount), out msg);
+                        isFlag = posWebService.CancelTransCouponPayment(int.Parse(yhq.server_transaction_id), int.Parse(yhq.server_bill_id), double.Parse(yhq.total_amount), out msg);
                     }
-                    return isFalg.ToString();
+                    return isFlag.ToString();
                 }
                 #endregion
 
@@ -3400,7 +3400,7 @@ namespace CrmLib
         /// <param name="crmhyid"></param>
         /// <param name="begin_date"></param>
         /// <param name="end_date"></param>
-        /// <param name="Amount1"></param>
+        /// <param name="Amount"></param>
         /// <param name="sendNum"></param>
         /// <param name="voucherCodeList"></param>
         /// <param name="msg"></param>
@@ -3409,7 +3409,7 @@ namespace CrmLib
                  , string crmhyid
                  , DateTime begin_date
                  , DateTime end_date
-                 , decimal Amount1
+                 , decimal Amount
                  , int sendNum
                  , out List<string> voucherCodeList
                  , ref string msg

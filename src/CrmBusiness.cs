@@ -313,7 +313,7 @@ namespace CrmLib
         /// Charges the stored-value cards in one CZKDeal call. For a null or empty list it returns
         /// "" with cardtotal 0 and never calls the server.
         /// </summary>
-        private string UserAvailCard(string server_bill_id, List<CzkFkfs> czklist, out decimal cardtotal,ref string msg)
+        private string UseAvailCard(string server_bill_id, List<CzkFkfs> czklist, out decimal cardtotal,ref string msg)
         {
             decimal je = 0;
             if (czklist != null)
@@ -737,14 +737,14 @@ namespace CrmLib
             }
 
             //使用第三方储值卡支付
-            decimal p2 = 0;
+            decimal czkje = 0;
             if (czkFkfs != null && czkFkfs.Count > 0)
             {
-                ret_crm_server_transaction_id_czk = UserAvailCard(server_bill_id, czkFkfs, out p2, ref rMsg);
+                ret_crm_server_transaction_id_czk = UseAvailCard(server_bill_id, czkFkfs, out czkje, ref rMsg);
             }
             else
             {
-                p2 = 0;
+                czkje = 0;
                 ret_crm_server_transaction_id_czk = "";
             }
             if (!string.IsNullOrEmpty(rMsg))
@@ -811,7 +811,7 @@ namespace CrmLib
                 payQWFkfs.amount = (decimal.Parse(payQWFkfs.amount) - decimal.Parse(decMoney)).ToString("F2");
             }
             orderInfo.ret_totalspje = spje + "";
-            orderInfo.ret_totalje = (yhqje + p2).ToString();
+            orderInfo.ret_totalje = (yhqje + czkje).ToString();
             orderInfo.ret_server_bill_id = server_bill_id;
             orderInfo.ret_server_transaction_id = server_transaction_id;
             orderInfo.ret_crm_server_transaction_id_czk = ret_crm_server_transaction_id_czk;
@@ -830,7 +830,7 @@ namespace CrmLib
                 if (string.IsNullOrEmpty(rMsg))
                 {
                     orderInfo.ret_totalspje = spje + "";
-                    orderInfo.ret_totalje = (yhqje + p2).ToString();
+                    orderInfo.ret_totalje = (yhqje + czkje).ToString();
                     orderInfo.ret_server_bill_id = server_bill_id;
                     orderInfo.ret_server_transaction_id = server_transaction_id;
                     orderInfo.ret_crm_server_transaction_id_czk = ret_crm_server_transaction_id_czk;
@@ -881,7 +881,7 @@ namespace CrmLib
                     if (!string.IsNullOrEmpty(ret_crm_server_transaction_id_czk))
                     {
                         string msg;
-                        CrmObj.GetCashCardCrmObj(_config).CancelCrmCashCardPayment(int.Parse(ret_crm_server_transaction_id_czk), (double)p2, out msg);
+                        CrmObj.GetCashCardCrmObj(_config).CancelCrmCashCardPayment(int.Parse(ret_crm_server_transaction_id_czk), (double)czkje, out msg);
                         rMsg = rMsg + "-" + msg;
                     }
                     return null;

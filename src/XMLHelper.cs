@@ -23,14 +23,14 @@ namespace CrmLib
             {
                 return null;
             }
-            var ThisSerailizer = new XmlSerializer(ThisType);
+            var ThisSerializer = new XmlSerializer(ThisType);
             object ThisObject;
             try
             {
                 using (var StringReader = new StringReader(Xml))
                 using (var Reader = XmlReader.Create(StringReader, new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null }))
                 {
-                    ThisObject = ThisSerailizer.Deserialize(Reader);
+                    ThisObject = ThisSerializer.Deserialize(Reader);
                 }
             }
             catch (Exception ex)
