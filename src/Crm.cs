@@ -1396,8 +1396,8 @@ namespace CrmLib
                                 billArticle.VipDiscMoney = double.Parse(item.amount_discount_member);
                             }
                             // Only the exact upper-case "Y" sets these flags.
-                            billArticle.IsNoCent = item.no_cent == "Y";
-                            billArticle.IsNoProm = item.bj_bcjhd == "Y";
+                            billArticle.IsNoCent = item.no_cent == OperateType.Yes;
+                            billArticle.IsNoProm = item.bj_bcjhd == OperateType.Yes;
                             if (!string.IsNullOrEmpty(item.discount_bill_id))
                             {
                                 billArticle.VipDiscBillId = int.Parse(item.discount_bill_id);
@@ -1898,7 +1898,7 @@ namespace CrmLib
                     bool isFlag = false;
                     // Any step other than "confirm" in any case cancels the frozen payment. The
                     // result is the text of the flag, "True" or "False".
-                    if (yhq.step.ToLower() == "confirm")
+                    if (yhq.step.ToLower() == OperateType.Confirm)
                     {
                         isFlag = posWebService.ConfirmTransCouponPayment(int.Parse(yhq.server_transaction_id), int.Parse(yhq.server_bill_id), double.Parse(yhq.total_amount), out msg);
                     }
@@ -2000,7 +2000,7 @@ namespace CrmLib
                 #region B2CWEBZQJ
                 if (this.ModelType == CrmLib.ModelType.B2CWEBZQJ)
                 {
-                    if (orderinfo.step.ToLower() == "confirm")
+                    if (orderinfo.step.ToLower() == OperateType.Confirm)
                     {
                         int outsave_billid = int.Parse(orderinfo.server_bill_id);
                         double outAmount;
@@ -2052,7 +2052,7 @@ namespace CrmLib
                             if (orderinfo.xp_yq != null)
                             {
                                 // Only "Y", in any case, sets isBz.
-                                isBz = (orderinfo.xp_yq.ToUpper() == "Y") ? true : false;
+                                isBz = (orderinfo.xp_yq.ToUpper() == OperateType.Yes) ? true : false;
                             }
                             double outAmount;
                             bool outCentFlag;
@@ -2087,7 +2087,7 @@ namespace CrmLib
                                     });
                                 }
                             }
-                            orderInfoNew.bRequire_buy_jf = outNeedBuyCent ? "Y" : "N";
+                            orderInfoNew.bRequire_buy_jf = outNeedBuyCent ? OperateType.Yes : OperateType.No;
                             orderInfoNew.pay_article_list = artlist.ToArray();
                             #endregion
                             return orderInfoNew;

@@ -267,7 +267,7 @@ namespace CrmLib
             CardList cl = new CardList();
             List<card> cards = new List<card>();
             cl.server_bill_id = server_bill_id;
-            cl.type = "pay";
+            cl.type = OperateType.Pay;
 
             List<voucher> v = new List<voucher>();
             List<string> codeList = new List<string>();
@@ -375,7 +375,7 @@ namespace CrmLib
         public Result.OrderInfo DealOrderProcessPrepare(string server_bill_id, int payBackCouponVipId, List<pay> FKFS, bool isPaymentOnline, string bNoXFJE, ref string rMsg)
         {
             // xp_yq is "Y" when any pay carries a coupon id, and "N" otherwise.
-            string xp_yq = "N";
+            string xp_yq = OperateType.No;
             List<pay> fkfs = new List<pay>();
             if (FKFS != null && FKFS.Count > 0)
             {
@@ -386,7 +386,7 @@ namespace CrmLib
                     fkfs.Add(new pay() { amount = item.amount, inx = FKFS.IndexOf(item).ToString(), type = item.type, yhqid = item.yhqid });
                     if (!string.IsNullOrEmpty(item.yhqid))
                     {
-                        xp_yq = "Y";//优惠券
+                        xp_yq = OperateType.Yes;//优惠券
                     }
                 }
             }
@@ -875,7 +875,7 @@ namespace CrmLib
                     {
                         string msg = "";
                         //已确认的到前方支付
-                        prepare_id = DealCouponConfirm("cancel", server_transaction_id_xjq, server_bill_id, server_transaction_id, ref msg);
+                        prepare_id = DealCouponConfirm(OperateType.Cancel, server_transaction_id_xjq, server_bill_id, server_transaction_id, ref msg);
                         rMsg = rMsg + "-" + msg;
                     }
                     if (!string.IsNullOrEmpty(ret_crm_server_transaction_id_czk))
@@ -1083,7 +1083,7 @@ namespace CrmLib
             {
                 return null;
             }
-            else if (prepare.bRequire_buy_jf == "Y")
+            else if (prepare.bRequire_buy_jf == OperateType.Yes)
             {
                 DealOrderProcessCancel(server_bill_id, ref rMsg);
                 if (rMsg == "")
