@@ -1287,8 +1287,7 @@ namespace CrmLib
                     List<CrmLib.Param.CrmCashCardInfo> cCashCardInfo = new List<CrmLib.Param.CrmCashCardInfo>();
                     foreach (CrmLib.Param.CZKInfo item in card_list)
                     {
-                        CrmLib.Param.CZKInfo czk = item;
-                        cCashCardInfo.Add(new CrmLib.Param.CrmCashCardInfo() { amount = czk.amount, cardId = czk.member_id });
+                        cCashCardInfo.Add(new CrmLib.Param.CrmCashCardInfo() { amount = item.amount, cardId = item.member_id });
                     }
                     // The card payment goes through a separate cash-card object built from this
                     // instance's _config. The returned server bill id is passed back as the
@@ -1308,8 +1307,7 @@ namespace CrmLib
                         List<CommonModel._0106.card> cardList = new List<CommonModel._0106.card>();
                         foreach (CrmLib.Param.CZKInfo item in card_list)
                         {
-                            CrmLib.Param.CZKInfo czk = item;
-                            cardList.Add(new CrmLib.CommonModel._0106.card { amount = czk.amount, member_id = czk.member_id, recycle = czk.recycle });
+                            cardList.Add(new CrmLib.CommonModel._0106.card { amount = item.amount, member_id = item.member_id, recycle = item.recycle });
                         }
                         CommonModel._0106.zalvivex_req model = new CrmLib.CommonModel._0106.zalvivex_req { app = "0106", session_id = session_id, server_bill_id = server_bill_id, card_list = cardList.ToArray() };
                         string html_str = XMLHelper.Serialize(model);

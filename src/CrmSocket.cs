@@ -156,7 +156,7 @@ namespace CrmLib
 				// Frame: "BFCRMXML", a two-digit check length "08", the XML byte count padded to 8
 				// digits, the XML, then an 8-character check. For 120 bytes the header is
 				// BFCRMXML0800000120.
-				sendStr += "BFCRMXML08" + xmlLen.PadLeft(8, Convert.ToChar("0")).ToString()+SendConnect+"12345678";
+				sendStr += "BFCRMXML08" + xmlLen.PadLeft(8, '0')+SendConnect+"12345678";
 
 				// An empty request returns before any send, but only after the connection has been
 				// opened.
@@ -165,9 +165,7 @@ namespace CrmLib
 					return "";
 				}
 
-				int nSendLen=System.Text.Encoding.Default.GetBytes(sendStr).Length;
-				byte[] l_cSendBuffer = new byte[nSendLen];  
-				l_cSendBuffer = System.Text.Encoding.Default.GetBytes(sendStr);
+				byte[] l_cSendBuffer = System.Text.Encoding.Default.GetBytes(sendStr);
 				socket.Send(l_cSendBuffer, l_cSendBuffer.Length, SocketFlags.None); 
 
 				// The socket is closed after every receive, so no unread part of a failed frame is

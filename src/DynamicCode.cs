@@ -101,8 +101,7 @@ namespace CrmLib
                             }
 
                             //生成代理实例，并调用方法
-                            Assembly assembly = cr.CompiledAssembly;
-                            _web_Assembly = assembly;
+                            _web_Assembly = cr.CompiledAssembly;
 
                         }
                     }
